@@ -10,7 +10,6 @@ using System.Windows.Markup;
 using System.Data;
 using Microsoft.Office.Interop.Excel;
 using System.Data.OracleClient;
-using ReflectionStudio.Core.Entity;
 using ReflectionStudio.Core.Helpers;
 using ReflectionStudio.Core.Events;
 using ReflectionStudio.Components.UserControls;

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Labs.Filtering
+{
+    /// <summary>
+    /// The grid of the screens.
+    /// </summary>
+    public class FilteringDataGrid : DataGrid
+    {
+    }
+}
