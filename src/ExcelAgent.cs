@@ -14,14 +14,16 @@ namespace INTEX.DataBase.Tools
         public _Application _app;
         public string Company;
         public string strExcelFile;
-        private Application app;
         private Worksheet sheet;
         #endregion
 
         #region Object Initialize And Destructors
         public ExcelAgent() {
-            app = new Application();
-            _app = app;
+            _app = new Application();
+        }
+
+        private Application app {
+            get { return (Application)_app; }
         }
         #endregion
 

@@ -23,9 +23,8 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public Workbook Open(string fileName) {
+        public void Open(string fileName) {
             ActiveWorkbook = new Workbook(fileName);
-            return ActiveWorkbook;
         }
     }
 
