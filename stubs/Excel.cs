@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Excel, which these machines lack: the Excel application, with only what ExcelAgent calls.
-// It keeps the workbook's sheets and cells in memory. It reads no file: a workbook opens blank, under the file's name.
+// It keeps the workbook's active sheet and its cells in memory. It reads no file: a workbook opens blank, under the file's name.
 // Made visible, it prints the active sheet's name and its rows, tab-separated, to standard output in place of a window.
 using System;
 using System.Collections.Generic;
