@@ -91,9 +91,10 @@ namespace WPFExcelReport
 
             }
             catch (Exception ex) {
-                // Insert errors, such as a duplicate key, are only logged. The screen goes on to
-                // reset and reload as if the save had worked.
+                // Insert errors, such as a duplicate key, are logged and passed on, so that
+                // btnSave_Click keeps the form as typed instead of resetting it.
                 Tracer.Error(ex.StackTrace, ex);
+                throw;
             }
         }
 
@@ -130,6 +131,7 @@ namespace WPFExcelReport
             }
             catch (Exception ex) {
                 Tracer.Error(ex.StackTrace, ex);
+                throw;
             }
         }
 
@@ -155,6 +157,7 @@ namespace WPFExcelReport
             }
             catch (Exception ex) {
                 Tracer.Error(ex.StackTrace, ex);
+                throw;
             }
         }
 
@@ -504,12 +507,12 @@ namespace WPFExcelReport
 
                 DataTable dtSource = setSoruce.Tables["WASTAMM"];
                 DataTable dtExcel = new DataTable();
-                dtExcel.Columns.Add("PI", typeof(string));
-                dtExcel.Columns.Add("CUSTOMER", typeof(string));
-                dtExcel.Columns.Add("COUNTRY", typeof(string));
-                dtExcel.Columns.Add("PROVINCE", typeof(string));
-                dtExcel.Columns.Add("MERCHANDISER", typeof(string));
-                dtExcel.Columns.Add("ENTRYDATE", typeof(string));
+                dtExcel.Columns.Add("MANDANT", typeof(string));
+                dtExcel.Columns.Add("SZGRP", typeof(string));
+                dtExcel.Columns.Add("SZ", typeof(string));
+                dtExcel.Columns.Add("DESCR", typeof(string));
+                dtExcel.Columns.Add("INTERFACE1", typeof(string));
+                dtExcel.Columns.Add("INTERFACE2", typeof(string));
                 dtExcel.Columns.Add("ENDCUSTOMER", typeof(string));
                 dtExcel.Columns.Add("CURRENCY", typeof(string));
                 dtExcel.Columns.Add("TYPE", typeof(string));

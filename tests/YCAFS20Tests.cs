@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OracleClient;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using INTEX.DataBase.Tools;
@@ -58,6 +57,8 @@ namespace YCAFS20.Tests
             DataRow[] rows = Group("U  ");
             Assert.Equal(new object[] { "medium", "2" }, new[] { rows[0]["DESCR"], rows[0]["INTERFACE1"] });
             Assert.Equal(new object[] { "petite", "9" }, new[] { rows[1]["DESCR"], rows[1]["INTERFACE1"] });
+            // A DESCR longer than its 80 characters fails at the database, and the save has to hear of it.
+            Assert.ThrowsAny<Exception>(() => data.UPDATEDATA(Row("U", "S", new string('x', 81), "9")));
         }
 
         [Fact]
@@ -68,6 +69,8 @@ namespace YCAFS20.Tests
             data.DELETEDATA(Row("D", "S", "", ""));
 
             Assert.Equal("M      ", Assert.Single(Group("D  "))["SZ"]);
+            data.proxy = BrokenProxy();
+            Assert.ThrowsAny<Exception>(() => data.DELETEDATA(Row("D", "M", "", "")));
         }
 
         [Fact]
@@ -95,22 +98,14 @@ namespace YCAFS20.Tests
             string[] lines = shown.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             Assert.Contains(lines[0], new[] { before, after });
             Assert.Equal("PI", lines[1].Split('\t')[0]);
+            Assert.Contains(lines, l => l.StartsWith("00\tE  \tS      \tsmall\t1\t"));
         }
 
         [Fact]
-        public void New_ASecondInsertOfTheSameKeyIsOnlyLoggedAndKeepsTheFirstRow() {
+        public void New_ASecondInsertOfTheSameKeyFailsToTheSaveAndKeepsTheFirstRow() {
             data.INSERTDATA(Row("K", "S", "first", "1"));
-            List<string> errors = new List<string>();
-            TraceListener listener = new Listener(errors);
-            Trace.Listeners.Add(listener);
-            try {
-                data.INSERTDATA(Row("K", "S", "second", "2"));
-            }
-            finally {
-                Trace.Listeners.Remove(listener);
-            }
 
-            Assert.Contains(errors, e => e.Contains("Duplicate entry"));
+            Assert.ThrowsAny<Exception>(() => data.INSERTDATA(Row("K", "S", "second", "2")));
             Assert.Equal("first", Assert.Single(Group("K  "))["DESCR"]);
         }
 
@@ -124,24 +119,21 @@ namespace YCAFS20.Tests
 
         [Fact]
         public void List_AFailedReadGivesNoWASTAMMAndThrowsNothing() {
-            string setting = Environment.GetEnvironmentVariable("YCAFS20_MARIADB");
-            Environment.SetEnvironmentVariable("YCAFS20_MARIADB", setting + ";Database=no_such_database");
-            try {
-                data.proxy = new IntexReptServBLClient();
-            }
-            finally {
-                Environment.SetEnvironmentVariable("YCAFS20_MARIADB", setting);
-            }
+            data.proxy = BrokenProxy();
 
             Assert.Null(data.BuildYCAFS20Data(null).Tables["WASTAMM"]);
         }
 
-        private class Listener : TraceListener
-        {
-            private readonly List<string> lines;
-            public Listener(List<string> lines) { this.lines = lines; }
-            public override void Write(string message) { lines.Add(message); }
-            public override void WriteLine(string message) { lines.Add(message); }
+        // A client of a database that isn't there.
+        private static IntexReptServBLClient BrokenProxy() {
+            string setting = Environment.GetEnvironmentVariable("YCAFS20_MARIADB");
+            Environment.SetEnvironmentVariable("YCAFS20_MARIADB", setting + ";Database=no_such_database");
+            try {
+                return new IntexReptServBLClient();
+            }
+            finally {
+                Environment.SetEnvironmentVariable("YCAFS20_MARIADB", setting);
+            }
         }
     }
 }
