@@ -57,10 +57,6 @@ namespace WPFExcelReport
         }
 
         public void INSERTDATA(DataRow dwABPOS) {
-            DataSet dsResult;
-            DataSet setParamSource = new DataSet();
-            string strTableName = "WASTAMM";
-
             string SMANDANT = dwABPOS["MANDANT"].ToString();
             string SSZGRP = dwABPOS["SZGRP"].ToString();
             string SSZ = dwABPOS["SZ"].ToString();
@@ -87,7 +83,7 @@ namespace WPFExcelReport
                 orlReadCommand.Parameters.Add("DESCR", OracleType.NVarChar).Value = SDESCR;
                 orlReadCommand.Parameters.Add("INTERFACE1", OracleType.NVarChar).Value = SINTERFACE1;
                 orlReadCommand.Parameters.Add("INTERFACE2", OracleType.NVarChar).Value = SINTERFACE2;
-                dsResult = Connect2Proxy(orlReadCommand);
+                Connect2Proxy(orlReadCommand);
 
             }
             catch (Exception ex) {
@@ -99,10 +95,6 @@ namespace WPFExcelReport
         }
 
         public void UPDATEDATA(DataRow dwABPOS) {
-            DataSet dsResult;
-            DataSet setParamSource = new DataSet();
-            string strTableName = "WASTAMM";
-
             string SMANDANT = dwABPOS["MANDANT"].ToString();
             string SSZGRP = dwABPOS["SZGRP"].ToString();
             string SSZ = dwABPOS["SZ"].ToString();
@@ -127,7 +119,7 @@ namespace WPFExcelReport
                 orlReadCommand.Parameters.Add("MANDANT", OracleType.NVarChar).Value = SMANDANT;
                 orlReadCommand.Parameters.Add("SZGRP", OracleType.NVarChar).Value = SSZGRP;
                 orlReadCommand.Parameters.Add("SZ", OracleType.NVarChar).Value = SSZ;
-                dsResult = Connect2Proxy(orlReadCommand);
+                Connect2Proxy(orlReadCommand);
             }
             catch (Exception ex) {
                 Tracer.Error(ex.StackTrace, ex);
@@ -136,10 +128,6 @@ namespace WPFExcelReport
         }
 
         public void DELETEDATA(DataRow dwABPOS) {
-            DataSet dsResult;
-            DataSet setParamSource = new DataSet();
-            string strTableName = "WASTAMM";
-
             string SMANDANT = dwABPOS["MANDANT"].ToString();
             string SSZGRP = dwABPOS["SZGRP"].ToString();
             string SSZ = dwABPOS["SZ"].ToString();
@@ -152,7 +140,7 @@ namespace WPFExcelReport
                 orlReadCommand.Parameters.Add("MANDANT", OracleType.NVarChar).Value = SMANDANT;
                 orlReadCommand.Parameters.Add("SZGRP", OracleType.NVarChar).Value = SSZGRP;
                 orlReadCommand.Parameters.Add("SZ", OracleType.NVarChar).Value = SSZ;
-                dsResult = Connect2Proxy(orlReadCommand);
+                Connect2Proxy(orlReadCommand);
 
             }
             catch (Exception ex) {
@@ -502,9 +490,6 @@ namespace WPFExcelReport
 
         public void FillInExcelData(DataSet setSoruce, int xStart = 2, int yStart = 1) {
             try {
-                int intCol = xStart;
-                int intRow = yStart;
-
                 DataTable dtSource = setSoruce.Tables["WASTAMM"];
                 DataTable dtExcel = new DataTable();
                 dtExcel.Columns.Add("MANDANT", typeof(string));
