@@ -31,7 +31,7 @@ namespace WPFExcelReport
         #endregion
 
         #region Methods
-        public DataSet GetWASTAMM(DataRow dwABPOS) {
+        public DataSet GetWASTAMM(DataRow dwUI) {
             DataSet dsResult;
             DataSet setParamSource = new DataSet();
             string strTableName = "WASTAMM";
@@ -56,13 +56,13 @@ namespace WPFExcelReport
             return setParamSource;
         }
 
-        public void INSERTDATA(DataRow dwABPOS) {
-            string SMANDANT = dwABPOS["MANDANT"].ToString();
-            string SSZGRP = dwABPOS["SZGRP"].ToString();
-            string SSZ = dwABPOS["SZ"].ToString();
-            string SDESCR = dwABPOS["DESCR"].ToString();
-            string SINTERFACE1 = dwABPOS["INTERFACE1"].ToString();
-            string SINTERFACE2 = dwABPOS["INTERFACE2"].ToString();
+        public void INSERTDATA(DataRow dwUI) {
+            string SMANDANT = dwUI["MANDANT"].ToString();
+            string SSZGRP = dwUI["SZGRP"].ToString();
+            string SSZ = dwUI["SZ"].ToString();
+            string SDESCR = dwUI["DESCR"].ToString();
+            string SINTERFACE1 = dwUI["INTERFACE1"].ToString();
+            string SINTERFACE2 = dwUI["INTERFACE2"].ToString();
 
             try {
                 orlReadCommand = OracleDB.CreateCommand();
@@ -94,13 +94,13 @@ namespace WPFExcelReport
             }
         }
 
-        public void UPDATEDATA(DataRow dwABPOS) {
-            string SMANDANT = dwABPOS["MANDANT"].ToString();
-            string SSZGRP = dwABPOS["SZGRP"].ToString();
-            string SSZ = dwABPOS["SZ"].ToString();
-            string SDESCR = dwABPOS["DESCR"].ToString();
-            string SINTERFACE1 = dwABPOS["INTERFACE1"].ToString();
-            string SINTERFACE2 = dwABPOS["INTERFACE2"].ToString();
+        public void UPDATEDATA(DataRow dwUI) {
+            string SMANDANT = dwUI["MANDANT"].ToString();
+            string SSZGRP = dwUI["SZGRP"].ToString();
+            string SSZ = dwUI["SZ"].ToString();
+            string SDESCR = dwUI["DESCR"].ToString();
+            string SINTERFACE1 = dwUI["INTERFACE1"].ToString();
+            string SINTERFACE2 = dwUI["INTERFACE2"].ToString();
 
             try {
                 orlReadCommand = OracleDB.CreateCommand();
@@ -127,10 +127,10 @@ namespace WPFExcelReport
             }
         }
 
-        public void DELETEDATA(DataRow dwABPOS) {
-            string SMANDANT = dwABPOS["MANDANT"].ToString();
-            string SSZGRP = dwABPOS["SZGRP"].ToString();
-            string SSZ = dwABPOS["SZ"].ToString();
+        public void DELETEDATA(DataRow dwUI) {
+            string SMANDANT = dwUI["MANDANT"].ToString();
+            string SSZGRP = dwUI["SZGRP"].ToString();
+            string SSZ = dwUI["SZ"].ToString();
             try {
                 orlReadCommand = OracleDB.CreateCommand();
                 orlReadCommand.CommandText = " DELETE icc_fsegroe "
@@ -488,9 +488,9 @@ namespace WPFExcelReport
 
         #region Methods
 
-        public void FillInExcelData(DataSet setSoruce, int xStart = 2, int yStart = 1) {
+        public void FillInExcelData(DataSet setSource, int xStart = 2, int yStart = 1) {
             try {
-                DataTable dtSource = setSoruce.Tables["WASTAMM"];
+                DataTable dtSource = setSource.Tables["WASTAMM"];
                 DataTable dtExcel = new DataTable();
                 dtExcel.Columns.Add("MANDANT", typeof(string));
                 dtExcel.Columns.Add("SZGRP", typeof(string));
