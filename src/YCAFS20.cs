@@ -363,16 +363,16 @@ namespace WPFExcelReport
                 // Pads with spaces, then cuts to 3 characters, so the key is always exactly 3
                 // wide; "AB" becomes "AB " and an empty box becomes three spaces. Left is not
                 // shown here, so this assumes it takes the first n characters.
-                string SSZGRP = m_Data.Left(txtSZGRP.Text.ToString().Trim() + "   ", 3);
+                string SSZGRP = m_Data.Left(txtSZGRP.Text.Trim() + "   ", 3);
                 // Same rule for the size, padded to 7: "M" becomes "M" plus six spaces. UPDATE and
                 // DELETE match on SZGRP and SZ, and the grid trims them for display, so the key
                 // has to be padded back to width or the WHERE clause finds nothing.
-                string SSZ = m_Data.Left(txtSZ.Text.ToString().Trim() + "       ", 7);
+                string SSZ = m_Data.Left(txtSZ.Text.Trim() + "       ", 7);
                 // The client key is fixed here and is not read from the screen, so every insert,
                 // update and delete applies to client "00" only.
                 string SMANDANT = "00";
-                string SDESCR = txtDESCR.Text.ToString().Trim();
-                string SINTERFACE = txtINTERFACE.Text.ToString().Trim();
+                string SDESCR = txtDESCR.Text.Trim();
+                string SINTERFACE = txtINTERFACE.Text.Trim();
                 // INTERFACE2 always gets an empty value, so on MODIFY any stored INTERFACE2 is
                 // replaced by that empty value.
                 string sINTERFACE2 = "";
