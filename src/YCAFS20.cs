@@ -361,8 +361,7 @@ namespace WPFExcelReport
         private void btnSave_Click(object sender, RoutedEventArgs e) {
             try {
                 // Pads with spaces, then cuts to 3 characters, so the key is always exactly 3
-                // wide; "AB" becomes "AB " and an empty box becomes three spaces. Left is not
-                // shown here, so this assumes it takes the first n characters.
+                // wide; "AB" becomes "AB " and an empty box becomes three spaces.
                 string SSZGRP = m_Data.Left(txtSZGRP.Text.Trim() + "   ", 3);
                 // Same rule for the size, padded to 7: "M" becomes "M" plus six spaces. UPDATE and
                 // DELETE match on SZGRP and SZ, and the grid trims them for display, so the key
