@@ -560,25 +560,3 @@ namespace WPFExcelReport
     }
 
 }
-
-namespace Microsoft.Office.Interop.Excel
-{
-    using System.Reflection;
-    using System.Runtime.InteropServices;
-
-    [TypeIdentifier]
-    [Guid("000208D5-0000-0000-C000-000000000046")]
-    [DefaultMember("_Default")]
-    [ComImport]
-    public interface _Application
-    {
-        bool Visible
-        {
-            [LCIDConversion(0), DispId(558)]
-            get;
-            [DispId(558), LCIDConversion(0)]
-            [param: In]
-            set;
-        }
-    }
-}

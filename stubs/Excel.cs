@@ -1,12 +1,30 @@
-// Stand-in for Microsoft Excel, which these machines lack: the Excel application, with only what ExcelAgent calls.
+// Stand-in for Microsoft Excel, which these machines lack: the Excel application, with only what the project calls.
 // It keeps the workbook's active sheet and its cells in memory. It reads no file: a workbook opens blank, under the file's name.
 // Made visible, it prints the active sheet's name and its rows, tab-separated, to standard output in place of a window.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Excel
 {
+    [TypeIdentifier]
+    [Guid("000208D5-0000-0000-C000-000000000046")]
+    [DefaultMember("_Default")]
+    [ComImport]
+    public interface _Application
+    {
+        bool Visible
+        {
+            [LCIDConversion(0), DispId(558)]
+            get;
+            [DispId(558), LCIDConversion(0)]
+            [param: In]
+            set;
+        }
+    }
+
     public class Application : _Application
     {
         private bool visible;
